@@ -31,15 +31,16 @@ public class DrawMethodTests
     [Fact]
     public void DrawsTheHollowSolidBetweenTheEndPoints()
     {
+        // Along the Y axis the section faces as it does for a member just beside it.
         var solid = Draw("YZXZYYLJZB_N_D_Y_WBB", 0, 10);
 
         Assert.Equal("Solid", solid.Kind);
         Assert.Equal(2, solid.Sections.Count);
-        AssertPoint(1.2, 0, 1.5, solid.Sections[0][0]);
-        AssertPoint(-0.45, 10, 1.5, solid.Sections[1][8]);
+        AssertPoint(-1.2, 0, 1.5, solid.Sections[0][0]);
+        AssertPoint(0.45, 10, 1.5, solid.Sections[1][8]);
         var hollow = Assert.Single(solid.Minus);
-        AssertPoint(0.3, 0, 1.35, hollow.Sections[0][0]);
-        AssertPoint(-0.3, 10, 0.15, hollow.Sections[1][4]);
+        AssertPoint(-0.3, 0, 1.35, hollow.Sections[0][0]);
+        AssertPoint(0.3, 10, 0.15, hollow.Sections[1][4]);
         Assert.Equal(16, solid.XData.Count);
         Assert.Equal("YZXZYYLJZB_N_D_Y_WBB", solid.XData["族名"]);
         Assert.Equal("1.5", solid.XData["H1"]);
@@ -63,7 +64,7 @@ public class DrawMethodTests
     {
         var solid = Draw("YZXZYYLJZB_N_D_Y_WBB", 0, 10, a: 60);
 
-        AssertPoint(1.2, -1.2 * Math.Tan(Math.PI / 6), 1.5, solid.Sections[0][0]);
+        AssertPoint(-1.2, 1.2 * Math.Tan(Math.PI / 6), 1.5, solid.Sections[0][0]);
     }
 
     [Theory]
@@ -74,6 +75,6 @@ public class DrawMethodTests
     {
         var hollow = Assert.Single(Draw(familyName, 0, 10).Minus);
 
-        AssertPoint(-0.3, 0, h7, hollow.Sections[0][4]);
+        AssertPoint(0.3, 0, h7, hollow.Sections[0][4]);
     }
 }

@@ -41,7 +41,7 @@ namespace DrawMethod_YZXZYYLJZB_N_Y_WBB
 
                 if (X1 - X0 > 0) zuobiaojiao = zuobiaojiao - Math.PI;
                 var Z_jiao = zuobiaojiao + a1 - Math.PI / 2;
-                if (X1 - X0 < 0) Z_jiao = Z_jiao - Math.PI;
+                if (X1 - X0 <= 0) Z_jiao = Z_jiao - Math.PI;
 
                 var H2 = config.d["H2"];
                 var H3 = config.d["H3"];
