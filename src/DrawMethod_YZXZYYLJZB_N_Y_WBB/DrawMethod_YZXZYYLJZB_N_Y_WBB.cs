@@ -14,7 +14,7 @@ namespace DrawMethod_YZXZYYLJZB_N_Y_WBB
         {
             return (new string[] { "YZXZYYLJZB_N_D_Y_WBB", "YZXZYYLJZB_N_R_Y_WBB", "YZXZYYLJZB_N_Z_Y_WBB" }, (s, d, tempIds) =>
             {
-                var config = this.config((@s["族名"]));
+                var config = this.config(s["族名"]);
                 var X0 = d["X0"];
                 var Y0 = d["Y0"];
                 var Z0 = d["Z0"];
@@ -162,28 +162,28 @@ namespace DrawMethod_YZXZYYLJZB_N_Y_WBB
 
                 var t1 = new ulong[] { pl1, pl2 };
 
-                var ybx = Mrx.Plugin.CCreateObject.LoftSolid(ref t1[0], t1.Length);
+                var outerSolid = Mrx.Plugin.CCreateObject.LoftSolid(ref t1[0], t1.Length);
                 var t2 = new ulong[] { pl3, pl4 };
 
-                var ybk = Mrx.Plugin.CCreateObject.LoftSolid(ref t2[0], t2.Length);
+                var hollowSolid = Mrx.Plugin.CCreateObject.LoftSolid(ref t2[0], t2.Length);
 
-                var t4 = new ulong[] { ybx, ybk };
-                var out_ = Mrx.Plugin.CCreateObject.BoolDiff(ref t4[0], t4.Length);
+                var t3 = new ulong[] { outerSolid, hollowSolid };
+                var solid = Mrx.Plugin.CCreateObject.BoolDiff(ref t3[0], t3.Length);
 
                 Mrx.Plugin.CCreateObject.ObjectDelete(pl1); Mrx.Plugin.CCreateObject.ObjectDelete(pl2); Mrx.Plugin.CCreateObject.ObjectDelete(pl3); Mrx.Plugin.CCreateObject.ObjectDelete(pl4);
 
                 foreach (var item in s)
                 {
-                    Mrx.Plugin.Tools.AddXData(out_, item.Key, (item.Value));
+                    Mrx.Plugin.Tools.AddXData(solid, item.Key, item.Value);
 
                 }
                 foreach (var item in d)
                 {
-                    Mrx.Plugin.Tools.AddXData(out_, item.Key, item.Value.ToString());
+                    Mrx.Plugin.Tools.AddXData(solid, item.Key, item.Value.ToString());
                 }
 
                 var c = (System.Drawing.Color)new System.Web.UI.WebControls.WebColorConverter().ConvertFromString(s["color"]);
-                Mrx.Plugin.Tools.SetObjectColor(out_, c.R, c.G, c.B);
+                Mrx.Plugin.Tools.SetObjectColor(solid, c.R, c.G, c.B);
             });
         }
     }
