@@ -31,8 +31,6 @@ namespace DrawMethod_YZXZYYLJZB_N_Y_WBB
                 var W5 = d["W5"];
                 var W8 = d["W8"];
 
-                var L = Math.Sqrt((X1 - X0) * (X1 - X0) + (Y1 - Y0) * (Y1 - Y0) + (Z1 - Z0) * (Z1 - Z0));
-
                 var a1 = d["a"] * Math.PI / 180;
                 var P = d["P"] * Math.PI / 180;
 
@@ -55,10 +53,6 @@ namespace DrawMethod_YZXZYYLJZB_N_Y_WBB
                 var H9 = config.d["H9"];
                 var H10 = config.d["H10"];
 
-                var L1 = config.d["L1"] * Math.Sin(a1);
-
-
-                var Ln = L * Math.Sin(a1);
                 var W1 = config.d["W1"] / Math.Sin(a1);
                 var W2 = config.d["W2"] / Math.Sin(a1);
                 var W3 = config.d["W3"] / Math.Sin(a1);
@@ -80,9 +74,6 @@ namespace DrawMethod_YZXZYYLJZB_N_Y_WBB
                 var W10 = W82 * 0.5 + W9;
 
                 var W102 = config.d["W10"] / Math.Sin(a1) * 0.5;
-                var tan1 = Math.Tan(a1 - Math.PI / 2);
-
-                var tan2 = Math.Tan(a1 - Math.PI / 2);
 
                 var p1 = new Mrx.Plugin.Point[] {
 
